@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 
 namespace Syncfusion.WinForms.SmithChart
@@ -7,7 +6,6 @@ namespace Syncfusion.WinForms.SmithChart
     /// <summary>
     /// Represents the appearance of the smith chart legend.
     /// </summary>
-    [TypeConverter(typeof(ExpandableObjectConverter))]
     public class LegendStyle : IDisposable
     {
         private readonly SmithChartStyleInfoIdentity identity;
