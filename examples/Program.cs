@@ -17,7 +17,6 @@ namespace Example
             chart.Series.Add(CreateSeries("Transmission", new PointF(0.2f, 0.5f), new PointF(0.5f, 1f), new PointF(1f, 1.5f), new PointF(2f, 2f)));
             chart.Series.Add(CreateSeries("Reflection", new PointF(0.5f, -0.5f), new PointF(1f, -1f), new PointF(2f, -1.2f), new PointF(4f, -1f)));
             chart.Series.Add(CreateSeries("Matched", new PointF(1f, -0.8f), new PointF(1f, 0f), new PointF(1f, 0.8f)));
-            chart.Legend.Visible = true;
 
             Form form = new Form { Text = "Smith chart", ClientSize = new Size(640, 480) };
             form.Controls.Add(chart);
