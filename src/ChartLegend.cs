@@ -299,8 +299,8 @@ namespace Syncfusion.WinForms.SmithChart
             {
                 // Under right-to-left, InternalLegendAlignment holds the mirrored value (Near
                 // becomes Far, Far becomes Near, Center stays) and the layout reads it instead of
-                // Alignment. The mirror is taken only when this setter runs, so it reflects
-                // RightToLeft as it was at that moment.
+                // Alignment. The chart runs this setter again whenever its RightToLeft changes, so
+                // the mirror follows the current direction.
                 if (this.Chart.RightToLeft == RightToLeft.Yes)
                 {
                     switch (value)

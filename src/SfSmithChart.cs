@@ -70,6 +70,17 @@ namespace Syncfusion.WinForms.SmithChart
         }
 
         /// <summary>
+        /// Runs the legend's Alignment setter again, so its mirrored alignment follows the new
+        /// direction, and lays the chart out again.
+        /// </summary>
+        /// <param name="e">The event data.</param>
+        protected override void OnRightToLeftChanged(EventArgs e)
+        {
+            base.OnRightToLeftChanged(e);
+            this.Legend.Alignment = this.Legend.Alignment;
+        }
+
+        /// <summary>
         /// Draws the outer circle, the horizontal axis and each visible series, a point z = r + jx
         /// being placed at Γ = (z − 1)/(z + 1).
         /// </summary>

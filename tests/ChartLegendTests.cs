@@ -86,9 +86,11 @@ namespace SmithChart.Tests
                 Assert.Equal(395, layout.Bottom);
 
                 chart.Legend.DockPosition = ChartDockPosition.Top;
-                chart.RightToLeft = RightToLeft.Yes;
                 chart.Legend.Alignment = StringAlignment.Near;
+                chart.RightToLeft = RightToLeft.Yes;
                 Assert.Equal(595, layout.Right);
+                chart.Legend.Alignment = StringAlignment.Far;
+                Assert.Equal(5, layout.Left);
             }
         }
 
