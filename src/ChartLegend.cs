@@ -601,21 +601,21 @@ namespace Syncfusion.WinForms.SmithChart
             //// Get each legend item to calculate the items size.
             for (int i = 0; i < this.LegendLayout.Controls.Count; i++)
             {
-                if (this.LegendLayout.Controls[i] is LegendItem legendItems)
+                if (this.LegendLayout.Controls[i] is LegendItem legendItem)
                 {
                     switch (DockPosition)
                     {
                         case ChartDockPosition.Top:
                         case ChartDockPosition.Bottom:
                         case ChartDockPosition.Floating:
-                            availableLegendSize = this.MeasureHorizontalOrientationLegendItems(availableLegendSize, legendItems, i);
-                            legendItems.Row = row;
-                            legendItems.Column = column;
+                            availableLegendSize = this.MeasureHorizontalOrientationLegendItems(availableLegendSize, legendItem, i);
+                            legendItem.Row = row;
+                            legendItem.Column = column;
                             // A wrapped row is detected from the item's laid-out Location. The
                             // item must sit below the current row top and the accumulated width
                             // must have reached the legend width, so the controls need a prior
                             // layout pass for this to trigger.
-                            if (this.WrapItems && legendItems.Location.Y > rowTop && availableLegendSize.Width >= this.Bounds.Width)
+                            if (this.WrapItems && legendItem.Location.Y > rowTop && availableLegendSize.Width >= this.Bounds.Width)
                             {
                                 row++;
                                 column = 0;
@@ -628,28 +628,28 @@ namespace Syncfusion.WinForms.SmithChart
                                     availableLegendSize.Height += availableLegendSize.Height - (2 * Spacing) + Margin;
                                 }
 
-                                rowTop = legendItems.Location.Y;
-                                legendItems.Row = row;
-                                legendItems.Column = column;
+                                rowTop = legendItem.Location.Y;
+                                legendItem.Row = row;
+                                legendItem.Column = column;
                             }
 
                             column++;
                             break;
                         case ChartDockPosition.Left:
                         case ChartDockPosition.Right:
-                            availableLegendSize = this.MeasureVerticalOrientationLegendItems(availableLegendSize, legendItems, i);
-                            legendItems.Row = row;
-                            legendItems.Column = column;
+                            availableLegendSize = this.MeasureVerticalOrientationLegendItems(availableLegendSize, legendItem, i);
+                            legendItem.Row = row;
+                            legendItem.Column = column;
                             // In vertical docking a new column starts when an item's X moves past
                             // the current column's left edge. Row resets to 0 and counts down that
                             // column.
-                            if (this.WrapItems && legendItems.Location.X > columnLeft)
+                            if (this.WrapItems && legendItem.Location.X > columnLeft)
                             {
                                 column++;
                                 row = 0;
-                                columnLeft = legendItems.Location.X;
-                                legendItems.Row = row;
-                                legendItems.Column = column;
+                                columnLeft = legendItem.Location.X;
+                                legendItem.Row = row;
+                                legendItem.Column = column;
                             }
 
                             row++;
@@ -777,57 +777,57 @@ namespace Syncfusion.WinForms.SmithChart
             StringAlignment alignment = this.Chart.RightToLeft == RightToLeft.Yes ? this.InternalLegendAlignment : this.Alignment;
             for (int i = 0; i < this.LegendLayout.Controls.Count; i++)
             {
-                LegendItem legendItems = this.LegendLayout.Controls[i] as LegendItem;
+                LegendItem legendItem = this.LegendLayout.Controls[i] as LegendItem;
                 // Margins depend on each item's row. The last row (Row == RowCount) gets Spacing
                 // at the bottom. The first row gets Spacing at the top. Column 0 gets Spacing on
                 // the left, and the final control gets Spacing on the right in place of
                 // ItemSpacing.
-                if (legendItems.Row == this.RowCount)
+                if (legendItem.Row == this.RowCount)
                 {
                     // A single-row legend is both first and last row, so it also needs the top
                     // Spacing.
-                    int firstPadding = legendItems.Row == 0 ? Spacing : 0;
-                    if (legendItems.Column == 0)
+                    int firstPadding = legendItem.Row == 0 ? Spacing : 0;
+                    if (legendItem.Column == 0)
                     {
-                        legendItems.Margin = new Padding(Spacing, firstPadding, ItemSpacing, Spacing);
+                        legendItem.Margin = new Padding(Spacing, firstPadding, ItemSpacing, Spacing);
                     }
                     else if (i == this.LegendLayout.Controls.Count - 1)
                     {
-                        legendItems.Margin = new Padding(0, firstPadding, Spacing, Spacing);
+                        legendItem.Margin = new Padding(0, firstPadding, Spacing, Spacing);
                     }
                     else
                     {
-                        legendItems.Margin = new Padding(0, firstPadding, ItemSpacing, Spacing);
+                        legendItem.Margin = new Padding(0, firstPadding, ItemSpacing, Spacing);
                     }
                 }
-                else if (legendItems.Row == 0)
+                else if (legendItem.Row == 0)
                 {
-                    if (legendItems.Column == 0)
+                    if (legendItem.Column == 0)
                     {
-                        legendItems.Margin = new Padding(Spacing, Spacing, ItemSpacing, Margin);
+                        legendItem.Margin = new Padding(Spacing, Spacing, ItemSpacing, Margin);
                     }
                     else if (i == this.LegendLayout.Controls.Count - 1)
                     {
-                        legendItems.Margin = new Padding(0, Spacing, Spacing, Margin);
+                        legendItem.Margin = new Padding(0, Spacing, Spacing, Margin);
                     }
                     else
                     {
-                        legendItems.Margin = new Padding(0, Spacing, ItemSpacing, Margin);
+                        legendItem.Margin = new Padding(0, Spacing, ItemSpacing, Margin);
                     }
                 }
                 else
                 {
-                    if (legendItems.Column == 0)
+                    if (legendItem.Column == 0)
                     {
-                        legendItems.Margin = new Padding(Spacing, 0, ItemSpacing, Margin);
+                        legendItem.Margin = new Padding(Spacing, 0, ItemSpacing, Margin);
                     }
                     else if (i == this.LegendLayout.Controls.Count - 1)
                     {
-                        legendItems.Margin = new Padding(0, 0, Spacing, Margin);
+                        legendItem.Margin = new Padding(0, 0, Spacing, Margin);
                     }
                     else
                     {
-                        legendItems.Margin = new Padding(0, 0, ItemSpacing, Margin);
+                        legendItem.Margin = new Padding(0, 0, ItemSpacing, Margin);
                     }
                 }
             }
@@ -960,56 +960,56 @@ namespace Syncfusion.WinForms.SmithChart
             StringAlignment alignment = this.Chart.RightToLeft == RightToLeft.Yes ? this.InternalLegendAlignment : this.Alignment;
             for (int i = 0; i < this.LegendLayout.Controls.Count; i++)
             {
-                LegendItem legendItems = this.LegendLayout.Controls[i] as LegendItem;
+                LegendItem legendItem = this.LegendLayout.Controls[i] as LegendItem;
                 // The last column (Column == ColumnCount) gets Spacing on the right. Row 0 gets
                 // Spacing at the top, and the final control gets Spacing at the bottom in place of
                 // ItemSpacing.
-                if (legendItems.Column == this.ColumnCount)
+                if (legendItem.Column == this.ColumnCount)
                 {
-                    int firstPadding = legendItems.Column == 0 ? Spacing : 0;
-                    if (legendItems.Row == 0)
+                    int firstPadding = legendItem.Column == 0 ? Spacing : 0;
+                    if (legendItem.Row == 0)
                     {
-                        legendItems.Margin = new Padding(firstPadding, Spacing, Spacing, ItemSpacing);
+                        legendItem.Margin = new Padding(firstPadding, Spacing, Spacing, ItemSpacing);
                     }
                     else if (i == this.LegendLayout.Controls.Count - 1)
                     {
-                        legendItems.Margin = new Padding(firstPadding, 0, Spacing, Spacing);
+                        legendItem.Margin = new Padding(firstPadding, 0, Spacing, Spacing);
                     }
                     else
                     {
-                        legendItems.Margin = new Padding(firstPadding, 0, Spacing, ItemSpacing);
+                        legendItem.Margin = new Padding(firstPadding, 0, Spacing, ItemSpacing);
                     }
                 }
                 else
                 {
-                    if (legendItems.Column == 0)
+                    if (legendItem.Column == 0)
                     {
-                        if (legendItems.Row == 0)
+                        if (legendItem.Row == 0)
                         {
-                            legendItems.Margin = new Padding(Spacing, Spacing, 0, ItemSpacing);
+                            legendItem.Margin = new Padding(Spacing, Spacing, 0, ItemSpacing);
                         }
                         else if (i == this.LegendLayout.Controls.Count - 1)
                         {
-                            legendItems.Margin = new Padding(Spacing, 0, 0, Spacing);
+                            legendItem.Margin = new Padding(Spacing, 0, 0, Spacing);
                         }
                         else
                         {
-                            legendItems.Margin = new Padding(Spacing, 0, 0, ItemSpacing);
+                            legendItem.Margin = new Padding(Spacing, 0, 0, ItemSpacing);
                         }
                     }
                     else
                     {
-                        if (legendItems.Row == 0)
+                        if (legendItem.Row == 0)
                         {
-                            legendItems.Margin = new Padding(0, Spacing, 0, ItemSpacing);
+                            legendItem.Margin = new Padding(0, Spacing, 0, ItemSpacing);
                         }
                         else if (i == this.LegendLayout.Controls.Count - 1)
                         {
-                            legendItems.Margin = new Padding(0, 0, 0, Spacing);
+                            legendItem.Margin = new Padding(0, 0, 0, Spacing);
                         }
                         else
                         {
-                            legendItems.Margin = new Padding(0, 0, 0, ItemSpacing);
+                            legendItem.Margin = new Padding(0, 0, 0, ItemSpacing);
                         }
                     }
                 }
