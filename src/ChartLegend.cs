@@ -878,7 +878,7 @@ namespace Syncfusion.WinForms.SmithChart
                 // height of 400 gives 15, so the area is 23 percent.
                 if (this.RowCount < 2)
                 {
-                    int value1 = Convert.ToInt32(((100 * height) / this.AvailableRectangle.Height));
+                    int percentage = Convert.ToInt32(100 * height / this.AvailableRectangle.Height);
                     if (this.LegendLayout.AutoScroll)
                     {
                         width += ScrollbarSize;
@@ -896,7 +896,7 @@ namespace Syncfusion.WinForms.SmithChart
                     {
                         if (this.Bounds.Height < height)
                         {
-                            this.MeasureDesiredRectangle(value1 + 8, tempAreaRect);
+                            this.MeasureDesiredRectangle(percentage + 8, tempAreaRect);
                         }
                     }
                 }
@@ -904,8 +904,8 @@ namespace Syncfusion.WinForms.SmithChart
                 {
                     // Three or more rows always re-measure to the content's percentage plus 8,
                     // whatever Height is set to.
-                    int value1 = Convert.ToInt32(((100 * height) / this.AvailableRectangle.Height));
-                    this.MeasureDesiredRectangle(value1 + 8, tempAreaRect);
+                    int percentage = Convert.ToInt32(100 * height / this.AvailableRectangle.Height);
+                    this.MeasureDesiredRectangle(percentage + 8, tempAreaRect);
                 }
             }
 
@@ -1041,8 +1041,8 @@ namespace Syncfusion.WinForms.SmithChart
             // the available width plus 8. Example: 120 of 600 gives 20, so the band is 28 percent.
             if (width > this.Bounds.Width)
             {
-                int value = Convert.ToInt32(((100 * (width)) / this.AvailableRectangle.Width));
-                this.MeasureDesiredRectangle(value + 8, tempAreaRect);
+                int percentage = Convert.ToInt32(100 * width / this.AvailableRectangle.Width);
+                this.MeasureDesiredRectangle(percentage + 8, tempAreaRect);
             }
 
             height = Math.Min(this.Bounds.Height - (LegendMargin * 2), height);
