@@ -24,7 +24,7 @@ namespace Syncfusion.WinForms.SmithChart
         private ChartDockPosition dockPosition = ChartDockPosition.Top;
         private int offsetX;
         private int offsetY;
-        private System.Drawing.StringAlignment alignment = StringAlignment.Center;
+        private StringAlignment alignment = StringAlignment.Center;
         private bool wrapItems;
         private Font labelFont = new Font("Segoe UI", 12);
         private LegendStyle style;
@@ -1097,8 +1097,6 @@ namespace Syncfusion.WinForms.SmithChart
         /// <param name="legendLayoutSize">An Instance of SizeF.</param>
         private RectangleF MeasureFloatingLegendPosition(SizeF legendLayoutSize)
         {
-            RectangleF resultantArea = RectangleF.Empty;
-
             float x;
             float y;
             float width = legendLayoutSize.Width;
@@ -1131,8 +1129,7 @@ namespace Syncfusion.WinForms.SmithChart
 
             // A floating legend takes no space from the chart, so the whole available area is
             // returned and the legend overlaps the plot.
-            resultantArea = this.AvailableRectangle;
-            return resultantArea;
+            return this.AvailableRectangle;
         }
         #endregion
 
@@ -1319,8 +1316,6 @@ namespace Syncfusion.WinForms.SmithChart
                     this.CalculateFloatDesiredArea(percentage);
                     break;
             }
-
-            this.Bounds = new RectangleF(this.Bounds.X, this.Bounds.Y, this.Bounds.Width, this.Bounds.Height);
         }
 
         private void CalculateFloatDesiredArea(int percentage)
